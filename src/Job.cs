@@ -1,0 +1,9 @@
+public enum Job
+{
+    Worker,
+    Merchant,
+    Doctor,
+    Teacher,
+    Policeman,
+    Priest
+}

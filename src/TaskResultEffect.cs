@@ -1,0 +1,10 @@
+public enum TaskResultEffect
+{
+    None,
+    Moving,
+    Recruiting,
+    Info,
+    Rumor,
+    RevealCharacterInfo,
+    KillCharacter
+}

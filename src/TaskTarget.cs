@@ -1,0 +1,6 @@
+public enum TaskTarget
+{
+    Self,
+    ChooseDistrict,
+    ChooseCharacter
+}

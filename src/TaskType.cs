@@ -1,0 +1,14 @@
+public enum TaskType
+{
+    RestoreEnergy,
+    RestoreHealth,
+    RestoreSanity,
+    MoveToDistrict,
+    RecruitCharacter,
+    AnalyzeCharacter,
+    GatherInformation,
+    GatherRumors,
+    Pray,
+    KillCharacter,
+    SacrificeSelf
+}
