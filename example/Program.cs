@@ -21,6 +21,24 @@ public static class Program
         {
             Console.WriteLine("Cultist panel: " + panel.CharacterName.text + ", icon " + panel.CharacterIcon.color);
         }
+
+        // The first cultist takes a task of each type, rolled, on another resident and district.
+        Character cultist = Global.City.GetCultists()[0];
+        Character target = Global.City.GetPopulation().First(c => !c.IsCultist);
+        District targetDistrict = Global.City.Districts[1];
+        targetDistrict.Infos.Add(new GameInfo());
+        targetDistrict.Rumors.Add(new GameRumor());
+        foreach (TaskType type in Enum.GetValues<TaskType>())
+        {
+            Task task = new Task(type);
+            bool success = task.RollTask(cultist.Stats);
+            task.GetTaskResult(success, cultist, target, targetDistrict);
+            Console.WriteLine(task.Name + " (" + task.Target + ", chance " + Task.GetTaskChance(type, cultist.Stats) + "): " + (success ? "success" : "failure")
+                + "; energy " + cultist.Stats.Energy.x + ", health " + cultist.Stats.Health.x + ", sanity " + cultist.Stats.Sanity.x
+                + "; power " + Global.Power + ", suspicion " + Global.Suspicion);
+        }
+        Console.WriteLine(cultist.Name + " lives in " + Global.City.Districts.Find(d => d.Population.Contains(cultist)).Name + "; " + targetDistrict.Name + " info revealed: " + targetDistrict.Infos[0].IsRevealed + ", rumor revealed: " + targetDistrict.Rumors[0].IsRevealed);
+        Console.WriteLine(target.Name + ": cultist " + target.IsCultist + ", stats revealed " + target.RevealedStats + ", alive " + Global.City.GetPopulation().Contains(target));
     }
 
     public static GameObject Child(GameObject parent, string name)

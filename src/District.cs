@@ -12,6 +12,8 @@ public class District
     {
         Name = CreateDistrictName();
         Population = new List<Character>();
+        Infos = new List<GameInfo>();
+        Rumors = new List<GameRumor>();
     }
 
     public string CreateDistrictName()

@@ -5,9 +5,19 @@ public class Task
     public string Name {get; private set;}
     public TaskType Type {get; private set;}
     public TaskTarget Target {get; private set;}
-    public static TaskCost Cost {get; private set;}
-    public static TaskResult FailureResult {get; private set;}
-    public static TaskResult SuccessResult {get; private set;}
+    public TaskCost Cost {get; private set;}
+    public TaskResult FailureResult {get; private set;}
+    public TaskResult SuccessResult {get; private set;}
+
+    public Task(TaskType type)
+    {
+        Type = type;
+        Name = GetTaskName(type);
+        Target = GetTaskTarget(type);
+        Cost = TaskCost.GetCost(type);
+        FailureResult = TaskCost.GetFailureResult(type);
+        SuccessResult = TaskCost.GetSuccessResult(type);
+    }
 
     /// <summary>
     /// Display label for each task type. Any type not listed returns "ERROR".
@@ -108,7 +118,7 @@ public class Task
 
     public void GetTaskResult(bool isSuccess, Character appliedCharacter, Character targetCharacter, District targetDistrict)
     {
-        appliedCharacter.Stats.Change(true, Cost);
+        appliedCharacter.Stats.Change(false, Cost);
         if(isSuccess)
         {
             appliedCharacter.Stats.Change(true, SuccessResult.StatChange);

@@ -129,8 +129,8 @@ public class TaskCost
     }
 
     /// <summary>
-    /// Only MoveToDistrict sets an Effect here, and it sets nothing else. Every other type keeps
-    /// the default effect.
+    /// Moving, recruiting, analyzing, gathering and killing set the Effect that GetTaskResult
+    /// applies; the other types keep the default effect.
     /// </summary>
     public static TaskResult GetSuccessResult(TaskType type)
     {
@@ -156,6 +156,7 @@ public class TaskCost
                 };
                 break;
             case TaskType.MoveToDistrict:
+                result.StatChange = new TaskCost();
                 result.Effect = TaskResultEffect.Moving;
                 break;
             case TaskType.Pray:
@@ -172,24 +173,28 @@ public class TaskCost
                 {
                     Suspicion = 3
                 };
+                result.Effect = TaskResultEffect.Recruiting;
                 break;
             case TaskType.AnalyzeCharacter:
                 result.StatChange = new TaskCost()
                 {
                     Suspicion = 1
                 };
+                result.Effect = TaskResultEffect.RevealCharacterInfo;
                 break;
             case TaskType.GatherInformation:
                 result.StatChange = new TaskCost()
                 {
                     Suspicion = 1
                 };
+                result.Effect = TaskResultEffect.Info;
                 break;
             case TaskType.GatherRumors:
                 result.StatChange = new TaskCost()
                 {
                     Suspicion = 1
                 };
+                result.Effect = TaskResultEffect.Rumor;
                 break;
             case TaskType.KillCharacter:
                 result.StatChange = new TaskCost()
@@ -197,6 +202,7 @@ public class TaskCost
                     Health = 10,
                     Suspicion = 2
                 };
+                result.Effect = TaskResultEffect.KillCharacter;
                 break;
         }
         return(result);
