@@ -11,7 +11,7 @@ public static class Program
 {
     static void Main()
     {
-        CityScene();
+        RectTransform viewBox = CityScene();
         Host.Frame();
         foreach (District district in Global.City.Districts)
         {
@@ -21,6 +21,26 @@ public static class Program
         {
             Console.WriteLine("Cultist panel: " + panel.CharacterName.text + ", icon " + panel.CharacterIcon.color);
         }
+
+        // The player points at a figure, then at empty ground, then clicks a task button on a panel.
+        Input.mousePosition = Camera.main.WorldToScreenPoint(Host.All<CharacterReference>()[0].transform.position);
+        Host.Frame();
+        PrintViewBox(viewBox);
+        Input.mousePosition = new Vector3(5, 5, 0);
+        Host.Frame();
+        PrintViewBox(viewBox);
+        CharacterActionUIReference clicked = Host.All<CharacterActionUIReference>()[0];
+        clicked.PressButton(3);
+        Console.WriteLine("Buttons of " + clicked.CharacterName.text + ": " + string.Join("; ", Host.All<Button>(clicked.gameObject).Select(b => b.name + " " + b.colors.normalColor)));
+
+        // The dropdown sample's button, clicked before and after a selection.
+        DropdownSample sample = DropdownSample();
+        sample.OnButtonClick();
+        Console.WriteLine(Host.All<TMP_Text>(sample.gameObject)[0].text);
+        Host.All<TMP_Dropdown>(sample.gameObject)[0].value = 1;
+        Host.All<TMP_Dropdown>(sample.gameObject)[1].value = 2;
+        sample.OnButtonClick();
+        Console.WriteLine(Host.All<TMP_Text>(sample.gameObject)[0].text);
 
         // The first cultist takes a task of each type, rolled, on another resident and district.
         Character cultist = Global.City.GetCultists()[0];
@@ -41,6 +61,11 @@ public static class Program
         Console.WriteLine(target.Name + ": cultist " + target.IsCultist + ", stats revealed " + target.RevealedStats + ", alive " + Global.City.GetPopulation().Contains(target));
     }
 
+    static void PrintViewBox(RectTransform viewBox)
+    {
+        Console.WriteLine(viewBox.gameObject.activeSelf ? "View box at " + viewBox.position + ": " + string.Join(" | ", Host.All<TMP_Text>(viewBox.gameObject).Select(t => t.text.Replace("\n", ", "))) : "View box hidden");
+    }
+
     public static GameObject Child(GameObject parent, string name)
     {
         GameObject child = new GameObject(name);
@@ -50,12 +75,14 @@ public static class Program
 
     /// <summary>
     /// The city: a CityManager with its figure prefab, the TurnManager, and the TurnDrawer with its
-    /// cultist panel prefab (a name, an icon and a button for each task).
+    /// cultist panel prefab (a name, an icon and a button for each task), the main camera, and the
+    /// CharacterViewer with its view box, which it returns.
     /// </summary>
-    public static void CityScene()
+    public static RectTransform CityScene()
     {
         Host.NewScene();
         GameObject figure = Host.Prefab("Figure");
+        figure.layer = 8;
         figure.AddComponent<Renderer>();
         figure.AddComponent<Collider>();
         figure.AddComponent<CharacterReference>();
@@ -70,5 +97,31 @@ public static class Program
         new GameObject("Turn Manager").AddComponent<TurnManager>();
         GameObject canvas = new GameObject("Canvas");
         Host.Set(canvas.AddComponent<TurnDrawer>(), "actionRectTransform", canvas.transform, "characterActionRectPrefab", panel, "actionRectSize", new Vector3(0, 80, 0));
+
+        GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 60, -10);
+        camera.transform.LookAt(city.transform);
+        RectTransform viewBox = new GameObject("Character View").AddComponent<RectTransform>();
+        Host.Set(canvas.AddComponent<CharacterViewer>(), "viewRect", viewBox, "layerMask", (LayerMask)(1 << figure.layer),
+            "viewName", Child(viewBox.gameObject, "Name").AddComponent<TextMeshProUGUI>(),
+            "viewJob", Child(viewBox.gameObject, "Job").AddComponent<TextMeshProUGUI>(),
+            "viewStats", Child(viewBox.gameObject, "Stats").AddComponent<TextMeshProUGUI>());
+        return(viewBox);
+    }
+
+    /// <summary>
+    /// The dropdown sample, added to the scene: its text and two dropdowns, the second with a
+    /// placeholder and nothing selected.
+    /// </summary>
+    public static DropdownSample DropdownSample()
+    {
+        GameObject sample = new GameObject("Dropdown Sample");
+        TMP_Dropdown withoutPlaceholder = Child(sample, "Dropdown").AddComponent<TMP_Dropdown>();
+        TMP_Dropdown withPlaceholder = Child(sample, "Dropdown With Placeholder").AddComponent<TMP_Dropdown>();
+        withPlaceholder.value = -1;
+        Host.Set(sample.AddComponent<DropdownSample>(), "text", Child(sample, "Text").AddComponent<TextMeshProUGUI>(),
+            "dropdownWithoutPlaceholder", withoutPlaceholder, "dropdownWithPlaceholder", withPlaceholder);
+        return(sample.GetComponent<DropdownSample>());
     }
 }

@@ -68,9 +68,11 @@ namespace UnityEngine
         static FieldInfo Field(Type type, string name) => type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? Field(type.BaseType, name);
 
         /// <summary>
-        /// The components of type T on the scene's active objects.
+        /// The components of type T on the scene's active objects, or on those within one object.
         /// </summary>
-        public static List<T> All<T>() => Scene().SelectMany(o => o.components.OfType<T>()).ToList();
+        public static List<T> All<T>(GameObject within = null) => Scene().Where(o => within == null || Within(o.transform, within.transform)).SelectMany(o => o.components.OfType<T>()).ToList();
+
+        static bool Within(Transform t, Transform root) => t == root || t.parent != null && Within(t.parent, root);
 
         internal static List<GameObject> Scene() => objects.Where(o => o.inScene && o.activeInHierarchy).ToList();
 
