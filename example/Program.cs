@@ -59,6 +59,33 @@ public static class Program
         }
         Console.WriteLine(cultist.Name + " lives in " + Global.City.Districts.Find(d => d.Population.Contains(cultist)).Name + "; " + targetDistrict.Name + " info revealed: " + targetDistrict.Infos[0].IsRevealed + ", rumor revealed: " + targetDistrict.Rumors[0].IsRevealed);
         Console.WriteLine(target.Name + ": cultist " + target.IsCultist + ", stats revealed " + target.RevealedStats + ", alive " + Global.City.GetPopulation().Contains(target));
+
+        // The cube scene: forward for a second, a jump, then a right-drag that turns the main camera.
+        GameObject cube = CubeScene();
+        Host.Frame();
+        PrintCube(cube, "Start");
+        Input.axes["Vertical"] = 1;
+        Host.Frame(50);
+        Input.axes["Vertical"] = 0;
+        PrintCube(cube, "Vertical held 1 s");
+        Input.keys.Add(KeyCode.Space);
+        Host.Frame();
+        Input.keys.Clear();
+        Host.Frame(10);
+        PrintCube(cube, "Space pressed");
+        Input.mouseButtons.Add(1);
+        Input.axes["Mouse X"] = 5;
+        Host.Frame(9);
+        Input.mouseButtons.Clear();
+        Host.Frame(50);
+        PrintCube(cube, "Dragged right");
+    }
+
+    static void PrintCube(GameObject cube, string moment)
+    {
+        Console.WriteLine(moment + ": cube at " + cube.transform.position + ", grounded " + cube.GetComponent<CubeMovementBasic>().isGrounded
+            + "; main camera at " + Camera.main.transform.position + ", follow camera at " + Host.All<CameraFollow>()[0].transform.position
+            + "; marker at " + Host.All<TransformJoint>()[0].transform.position + ", anchor at " + Host.All<AnchorController>()[0].transform.position);
     }
 
     static void PrintViewBox(RectTransform viewBox)
@@ -108,6 +135,45 @@ public static class Program
             "viewJob", Child(viewBox.gameObject, "Job").AddComponent<TextMeshProUGUI>(),
             "viewStats", Child(viewBox.gameObject, "Stats").AddComponent<TextMeshProUGUI>());
         return(viewBox);
+    }
+
+    /// <summary>
+    /// The cube scene: the ground, the player cube, the main camera orbiting it, a follow camera, a
+    /// marker joined to the cube and an anchor between the cube and a post. It returns the cube.
+    /// </summary>
+    public static GameObject CubeScene()
+    {
+        Host.NewScene();
+        GameObject ground = new GameObject("Ground") { layer = 9 };
+        ground.AddComponent<Collider>();
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        ground.transform.localScale = new Vector3(200, 1, 200);
+
+        GameObject cube = new GameObject("Player") { tag = "Player" };
+        cube.transform.position = new Vector3(0, 0.5f, 0);
+        cube.AddComponent<Rigidbody>();
+        cube.AddComponent<Collider>();
+        CubeMovementBasic movement = cube.AddComponent<CubeMovementBasic>();
+        Host.Set(movement, "velocitySpeed", 20, "maxLinearVelocity", 5, "maxAngularVelocity", 20, "velocityPosition", new Vector3(0, 0.3f, 0),
+            "dragAmounts", new Vector2(0.5f, 0.05f), "groundMask", (LayerMask)(1 << ground.layer));
+        Host.Set(cube.AddComponent<Jumper>(), "cmb", movement, "jumpSpeed", 5);
+
+        GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.transform.position = new Vector3(0, 8, -10);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<StrategyCamera>();
+        GameObject follower = new GameObject("Follow Camera");
+        follower.transform.position = new Vector3(0, 5, -8);
+        follower.AddComponent<Camera>();
+        Host.Set(follower.AddComponent<CameraFollow>(), "followTransform", cube.transform, "followSpeed", 5);
+
+        Host.Set(new GameObject("Marker").AddComponent<TransformJoint>(), "connectedBody", cube.transform);
+        GameObject post = new GameObject("Post");
+        post.transform.position = new Vector3(10, 0.5f, 0);
+        AnchorController anchor = new GameObject("Anchor").AddComponent<AnchorController>();
+        anchor.objectA = cube.transform;
+        anchor.objectB = post.transform;
+        return(cube);
     }
 
     /// <summary>

@@ -1,0 +1,131 @@
+using UnityEngine;
+using Xunit;
+
+public class CubeTests
+{
+    GameObject cube = Program.CubeScene();
+    Transform camera, follower, marker, post;
+    AnchorController anchor;
+
+    public CubeTests()
+    {
+        Host.Frame();
+        camera = Camera.main.transform;
+        follower = Host.All<CameraFollow>()[0].transform;
+        marker = Host.All<TransformJoint>()[0].transform;
+        anchor = Host.All<AnchorController>()[0];
+        post = anchor.objectB;
+    }
+
+    static void Near(Vector3 expected, Vector3 actual) => Assert.Equal(0, Vector3.Distance(expected, actual), 2);
+
+    void Drag(float mouseX, float mouseY)
+    {
+        Input.mouseButtons.Add(1);
+        Input.axes["Mouse X"] = mouseX;
+        Input.axes["Mouse Y"] = mouseY;
+        Host.Frame();
+        Input.mouseButtons.Clear();
+        Host.Frame(150);
+    }
+
+    [Fact]
+    public void VerticalRollsTheCubeAwayFromTheTurnedCameraOnTheGround()
+    {
+        Drag(45, 0);
+        Input.axes["Vertical"] = 1;
+        Host.Frame(30);
+
+        Assert.True(cube.GetComponent<CubeMovementBasic>().isGrounded);
+        Assert.Equal(0.5f, cube.GetComponent<Rigidbody>().angularDamping);
+        Assert.True(cube.transform.position.x > 1);
+        Assert.Equal(0, cube.transform.position.z, 3);
+    }
+
+    [Fact]
+    public void SpaceOnTheGroundJumpsWithJumpSpeed()
+    {
+        Input.keys.Add(KeyCode.Space);
+        Host.Frame();
+        Input.keys.Clear();
+        Host.Frame();
+
+        Assert.Equal(0.5f + 5 * Host.step, cube.transform.position.y, 4);
+    }
+
+    [Fact]
+    public void InTheAirTheOtherDampingAndNoJump()
+    {
+        cube.transform.position = new Vector3(0, 5, 0);
+        Input.keys.Add(KeyCode.Space);
+        Host.Frame(5);
+
+        Assert.False(cube.GetComponent<CubeMovementBasic>().isGrounded);
+        Assert.Equal(0.05f, cube.GetComponent<Rigidbody>().angularDamping);
+        Assert.Equal(5, cube.transform.position.y);
+    }
+
+    [Fact]
+    public void TheFollowCameraClosesAStepOfTheGapButNotASmallerGap()
+    {
+        cube.transform.position = new Vector3(0, 0.5f, 0.05f);
+        Host.Frame();
+        Near(new Vector3(0, 5, -8), follower.position);
+
+        cube.transform.position = new Vector3(0, 0.5f, 2);
+        Host.Frame();
+        Near(new Vector3(0, 5.5f, -7.8f), follower.position);
+    }
+
+    [Fact]
+    public void TheMainCameraOrbitsItsTargetTurnsSwitchesResetsAndDrawsGizmos()
+    {
+        Host.Frame(150);
+        Near(new Vector3(0, 6.5f, -8), camera.position);
+
+        Drag(45, 0);
+        Near(new Vector3(-8, 6.5f, 0), camera.position);
+        Assert.Equal(90, camera.eulerAngles.y, 1);
+
+        Host.All<StrategyCamera>()[0].SetTarget(post);
+        Host.All<StrategyCamera>()[0].ResetCamera();
+        Host.Frame(150);
+        Near(new Vector3(10, 7.57f, 7.07f), camera.position);
+
+        Host.DrawGizmos(camera.gameObject);
+        Assert.Equal(new[] { "sphere (10.00, 0.50, 0.00) 0.5 " + Color.green, "line (10.00, 0.50, 0.00) " + camera.position + " " + Color.yellow,
+            "ray (10.00, 0.50, 0.00) " + (camera.position - post.position).normalized * 10 + " " + Color.blue }, Gizmos.drawn);
+    }
+
+    [Fact]
+    public void ThePitchIsHeldAtItsLimits()
+    {
+        Drag(0, -100);
+        Assert.Equal(70, Mathf.Asin((camera.position.y - 0.5f) / 10) * Mathf.Rad2Deg, 1);
+
+        Drag(0, 100);
+        Assert.Equal(20, Mathf.Asin((camera.position.y - 0.5f) / 10) * Mathf.Rad2Deg, 1);
+    }
+
+    [Fact]
+    public void TheMarkerTakesPositionAndYawAndTheAnchorStaysMidway()
+    {
+        cube.transform.position = new Vector3(2, 0.5f, 4);
+        cube.transform.rotation = Quaternion.Euler(30, 90, 10);
+        Host.Frame();
+
+        Near(cube.transform.position, marker.position);
+        Near(new Vector3(0, 90, 0), marker.eulerAngles);
+        Near(new Vector3(6, 0.5f, 2), anchor.transform.position);
+    }
+
+    [Fact]
+    public void TheAnchorStaysWhileOneEndIsUnset()
+    {
+        anchor.objectB = null;
+        cube.transform.position = new Vector3(2, 0.5f, 4);
+        Host.Frame();
+
+        Near(new Vector3(5, 0.5f, 0), anchor.transform.position);
+    }
+}
