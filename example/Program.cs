@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -79,6 +80,35 @@ public static class Program
         Input.mouseButtons.Clear();
         Host.Frame(50);
         PrintCube(cube, "Dragged right");
+
+        // The countdown, then the music box played by hand: no interrupt, stopped, a new source.
+        Console.WriteLine("Countdown: " + string.Join(" ", CountDown()));
+        Console.WriteLine("Scene loaded: " + SceneManager.loaded[0]);
+        Global.MusicBox.PlayAudioFull(Global.MusicBox.Watches, AudioType.LightSwitch);
+        Global.MusicBox.StopAudio(Global.MusicBox.Watches);
+        Global.MusicBox.PlayAudioFull(Global.MusicBox.Watches, AudioType.LightSwitch);
+        Global.MusicBox.CreateAudio(new Vector3(3, 0, 3), AudioType.Tick);
+        Console.WriteLine("Played: " + string.Join(", ", AudioSource.played) + "; the new source at " + Host.All<AudioSource>().Last().transform.position);
+    }
+
+    /// <summary>
+    /// Starts the countdown, as the scene's event does, and runs frames until it loads the next
+    /// scene. It returns each label shown on the way.
+    /// </summary>
+    public static List<string> CountDown()
+    {
+        TMP_Text label = Host.All<TMP_Text>()[0];
+        List<string> labels = new List<string>();
+        Host.All<Timer>()[0].StartTimer();
+        while (SceneManager.loaded.Count == 0)
+        {
+            Host.Frame();
+            if (label.enabled && labels.LastOrDefault() != label.text)
+            {
+                labels.Add(label.text);
+            }
+        }
+        return(labels);
     }
 
     static void PrintCube(GameObject cube, string moment)
@@ -139,7 +169,8 @@ public static class Program
 
     /// <summary>
     /// The cube scene: the ground, the player cube, the main camera orbiting it, a follow camera, a
-    /// marker joined to the cube and an anchor between the cube and a post. It returns the cube.
+    /// marker joined to the cube, an anchor between the cube and a post, the music box and the
+    /// countdown with its hidden label. It returns the cube.
     /// </summary>
     public static GameObject CubeScene()
     {
@@ -173,6 +204,15 @@ public static class Program
         AnchorController anchor = new GameObject("Anchor").AddComponent<AnchorController>();
         anchor.objectA = cube.transform;
         anchor.objectB = post.transform;
+
+        GameObject audio = Host.Prefab("Audio");
+        audio.AddComponent<AudioSource>();
+        GameObject musicBox = new GameObject("Music Box");
+        Host.Set(musicBox.AddComponent<MusicBox>(), "audioPrefab", audio, "watches", Child(musicBox, "Watches").AddComponent<AudioSource>(),
+            "lightSwitch", new AudioClip("light switch"), "ticks", new List<AudioClip> { new AudioClip("tick 1"), new AudioClip("tick 2"), new AudioClip("tick 3") });
+        TMP_Text label = new GameObject("Timer Label").AddComponent<TextMeshProUGUI>();
+        label.enabled = false;
+        Host.Set(new GameObject("Timer").AddComponent<Timer>(), "label", label, "startTimer", 60);
         return(cube);
     }
 

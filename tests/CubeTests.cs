@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class CubeTests
@@ -127,5 +129,32 @@ public class CubeTests
         Host.Frame();
 
         Near(new Vector3(5, 0.5f, 0), anchor.transform.position);
+    }
+
+    [Fact]
+    public void TheCountdownTicksJumpsToFiveAndLoadsSceneOne()
+    {
+        Assert.Equal(new[] { "01:00" }.Concat(Enumerable.Range(46, 14).Reverse().Concat(Enumerable.Range(1, 5).Reverse()).Select(s => "00:" + s.ToString("d2"))), Program.CountDown());
+        Assert.Equal("light switch on Watches", AudioSource.played[0]);
+        Assert.Equal(19, AudioSource.played.Skip(1).Count(p => p.StartsWith("tick ") && p.EndsWith(" on Watches")));
+        Assert.Equal(20, AudioSource.played.Count);
+        Assert.Equal(new[] { 1 }, SceneManager.loaded);
+    }
+
+    [Fact]
+    public void TheMusicBoxDoesNotInterruptStopsAndPlaysFromANewSource()
+    {
+        MusicBox box = Global.MusicBox;
+        box.PlayAudio(box.Watches, AudioType.Tick);
+        box.PlayAudioFull(box.Watches, AudioType.LightSwitch);
+        Assert.StartsWith("tick ", box.Watches.clip.name);
+
+        box.StopAudio(box.Watches);
+        Assert.False(box.Watches.isPlaying);
+        box.PlayAudioFull(box.Watches, AudioType.LightSwitch);
+        box.CreateAudio(new Vector3(3, 0, 3), AudioType.LightSwitch);
+
+        Assert.Equal(new[] { "light switch on Watches", "light switch on Audio(Clone)" }, AudioSource.played.Skip(1));
+        Near(new Vector3(3, 0, 3), Host.All<AudioSource>().Last().transform.position);
     }
 }
