@@ -61,25 +61,53 @@ public static class Program
         Console.WriteLine(cultist.Name + " lives in " + Global.City.Districts.Find(d => d.Population.Contains(cultist)).Name + "; " + targetDistrict.Name + " info revealed: " + targetDistrict.Infos[0].IsRevealed + ", rumor revealed: " + targetDistrict.Rumors[0].IsRevealed);
         Console.WriteLine(target.Name + ": cultist " + target.IsCultist + ", stats revealed " + target.RevealedStats + ", alive " + Global.City.GetPopulation().Contains(target));
 
-        // The cube scene: forward for a second, a jump, then a right-drag that turns the main camera.
+        // The cube scene: forward through both pickups until the tail breaks, a right-drag that
+        // turns the main camera, then a jump.
         GameObject cube = CubeScene();
         Host.Frame();
         PrintCube(cube, "Start");
         Input.axes["Vertical"] = 1;
-        Host.Frame(50);
+        for (int i = 0; i < 500 && Host.All<PhysicalTail>()[0].GetComponent<ConfigurableJoint>() != null; i++)
+        {
+            Host.Frame();
+        }
         Input.axes["Vertical"] = 0;
-        PrintCube(cube, "Vertical held 1 s");
-        Input.keys.Add(KeyCode.Space);
-        Host.Frame();
-        Input.keys.Clear();
-        Host.Frame(10);
-        PrintCube(cube, "Space pressed");
+        PrintCube(cube, "Vertical held until the tail broke");
+        foreach (SpringJoint joint in Host.All<SpringJoint>().Where(j => j.connectedBody != null))
+        {
+            Console.WriteLine(joint.name + " at " + joint.transform.position + " joined to " + joint.connectedBody.name);
+        }
+        foreach (Renderer link in Host.All<Renderer>())
+        {
+            Console.WriteLine(link.name + " at " + link.transform.position + ", length " + link.transform.localScale.z);
+        }
+        Console.WriteLine("Tail at " + Host.All<PhysicalTail>()[0].transform.position + ", joint " + (Host.All<PhysicalTail>()[0].GetComponent<ConfigurableJoint>() == null ? "broken" : "holding"));
         Input.mouseButtons.Add(1);
         Input.axes["Mouse X"] = 5;
         Host.Frame(9);
         Input.mouseButtons.Clear();
         Host.Frame(50);
         PrintCube(cube, "Dragged right");
+        Input.keys.Add(KeyCode.Space);
+        Host.Frame();
+        Input.keys.Clear();
+        Host.Frame(10);
+        PrintCube(cube, "Space pressed");
+        StrategyCamera orbit = Camera.main.GetComponent<StrategyCamera>();
+        orbit.SetTarget(Host.All<AnchorController>()[0].objectB);
+        orbit.ResetCamera();
+        Host.Frame(100);
+        Console.WriteLine("Main camera reset around the post: " + Camera.main.transform.position);
+        Host.DrawGizmos(orbit.gameObject);
+        Console.WriteLine("Gizmos: " + string.Join("; ", Gizmos.drawn));
+
+        GameObject another = new GameObject("Another Figure");
+        another.AddComponent<Rigidbody>().isKinematic = true;
+        Host.All<AutomaticJointConnector>()[0].AttachNewFigure(another, Host.All<ConfigurableJoint>()[0].connectedBody.gameObject);
+        foreach (ConfigurableJoint joint in Host.All<ConfigurableJoint>())
+        {
+            Console.WriteLine(joint.name + " joined to " + joint.connectedBody.name + " within " + joint.linearLimit.limit + ", kinematic " + joint.GetComponent<Rigidbody>().isKinematic);
+        }
 
         // The countdown, then the music box played by hand: no interrupt, stopped, a new source.
         Console.WriteLine("Countdown: " + string.Join(" ", CountDown()));
@@ -126,6 +154,7 @@ public static class Program
     public static GameObject Child(GameObject parent, string name)
     {
         GameObject child = new GameObject(name);
+        child.transform.position = parent.transform.position;
         child.transform.SetParent(parent.transform);
         return(child);
     }
@@ -169,8 +198,9 @@ public static class Program
 
     /// <summary>
     /// The cube scene: the ground, the player cube, the main camera orbiting it, a follow camera, a
-    /// marker joined to the cube, an anchor between the cube and a post, the music box and the
-    /// countdown with its hidden label. It returns the cube.
+    /// marker joined to the cube, an anchor between the cube and a post, two bodies to pick up in
+    /// the cube's way, a tail behind it, a pair joined on waking, the music box and the countdown
+    /// with its hidden label. It returns the cube.
     /// </summary>
     public static GameObject CubeScene()
     {
@@ -184,6 +214,9 @@ public static class Program
         cube.transform.position = new Vector3(0, 0.5f, 0);
         cube.AddComponent<Rigidbody>();
         cube.AddComponent<Collider>();
+        Host.Set(cube.AddComponent<ConnectingBody>(), "kinematicRBs", new List<Rigidbody>());
+        cube.AddComponent<ConnectionManager>();
+        cube.AddComponent<Connector>();
         CubeMovementBasic movement = cube.AddComponent<CubeMovementBasic>();
         Host.Set(movement, "velocitySpeed", 20, "maxLinearVelocity", 5, "maxAngularVelocity", 20, "velocityPosition", new Vector3(0, 0.3f, 0),
             "dragAmounts", new Vector2(0.5f, 0.05f), "groundMask", (LayerMask)(1 << ground.layer));
@@ -205,6 +238,27 @@ public static class Program
         anchor.objectA = cube.transform;
         anchor.objectB = post.transform;
 
+        GameObject link = Host.Prefab("Link");
+        link.AddComponent<Renderer>();
+        Pickup("Pickup 1", new Vector3(0, 0.5f, 3), link);
+        Pickup("Pickup 2", new Vector3(0, 0.5f, 6), link);
+        GameObject tail = new GameObject("Tail");
+        tail.transform.position = new Vector3(0, 0.5f, -1.5f);
+        tail.AddComponent<Rigidbody>();
+        tail.AddComponent<ConfigurableJoint>();
+        tail.AddComponent<Collider>();
+        PhysicalTail physicalTail = tail.AddComponent<PhysicalTail>();
+        physicalTail.target = cube.transform;
+        physicalTail.breakForce = 2400;
+
+        GameObject figure = new GameObject("Figure");
+        figure.transform.position = new Vector3(-5, 0.5f, 0);
+        figure.AddComponent<Rigidbody>().isKinematic = true;
+        GameObject holder = new GameObject("Holder");
+        holder.transform.position = new Vector3(-3, 0.5f, 0);
+        holder.AddComponent<Rigidbody>();
+        Host.Set(new GameObject("Joint Connector").AddComponent<AutomaticJointConnector>(), "connectedFrom", figure, "connectedTo", holder, "distanceBetweenCenters", 2);
+
         GameObject audio = Host.Prefab("Audio");
         audio.AddComponent<AudioSource>();
         GameObject musicBox = new GameObject("Music Box");
@@ -214,6 +268,26 @@ public static class Program
         label.enabled = false;
         Host.Set(new GameObject("Timer").AddComponent<Timer>(), "label", label, "startTimer", 60);
         return(cube);
+    }
+
+    /// <summary>
+    /// A body that the cube picks up: a kinematic trigger tagged "Connecting Body", with its spring
+    /// joint and its link drawer waiting, disabled, to be joined.
+    /// </summary>
+    static void Pickup(string name, Vector3 position, GameObject link)
+    {
+        GameObject body = new GameObject(name) { tag = "Connecting Body" };
+        body.transform.position = position;
+        Rigidbody rb = body.AddComponent<Rigidbody>();
+        rb.isKinematic = true;
+        body.AddComponent<Collider>().isTrigger = true;
+        body.AddComponent<SpringJoint>();
+        ConnectingBody connectingBody = body.AddComponent<ConnectingBody>();
+        Host.Set(connectingBody, "kinematicRBs", new List<Rigidbody> { rb });
+        Host.Set(body.AddComponent<ConnectingRef>(), "connectingBody", connectingBody);
+        Connector connector = body.AddComponent<Connector>();
+        connector.enabled = false;
+        Host.Set(connector, "connectorPrefab", link, "connectionPointTransform", Child(body, "Connection Point").transform);
     }
 
     /// <summary>

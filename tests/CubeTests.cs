@@ -157,4 +157,100 @@ public class CubeTests
         Assert.Equal(new[] { "light switch on Watches", "light switch on Audio(Clone)" }, AudioSource.played.Skip(1));
         Near(new Vector3(3, 0, 3), Host.All<AudioSource>().Last().transform.position);
     }
+
+    void RollUntil(System.Func<bool> done)
+    {
+        Input.axes["Vertical"] = 1;
+        for (int i = 0; i < 300 && !done(); i++)
+        {
+            Host.Frame();
+        }
+    }
+
+    ConnectingBody Pickup(string name) => Host.All<ConnectingBody>().Single(b => b.name == name);
+
+    [Fact]
+    public void RollingThroughTaggedBodiesChainsThemWithStretchedLinks()
+    {
+        ConnectingBody first = Pickup("Pickup 1"), second = Pickup("Pickup 2");
+        RollUntil(() => first.GetComponent<SpringJoint>().connectedBody != null);
+
+        Assert.Same(cube.GetComponent<Rigidbody>(), first.GetComponent<SpringJoint>().connectedBody);
+        Near(cube.transform.position + Vector3.back, first.transform.position);
+        Assert.False(first.GetComponent<Collider>().isTrigger);
+        Assert.Equal("Untagged", first.tag);
+        Assert.True(first.GetComponent<Rigidbody>().isKinematic);
+        Host.Frame(3);
+        Assert.False(first.GetComponent<Rigidbody>().isKinematic);
+        Transform link = Host.All<Renderer>().Single().transform, point = first.GetComponent<Connector>().ConnectionTransform;
+        Near((point.position + cube.transform.position) / 2, link.position);
+        Assert.Equal(Vector3.Distance(point.position, cube.transform.position), link.localScale.z, 3);
+
+        RollUntil(() => second.GetComponent<SpringJoint>().connectedBody != null);
+        Assert.Same(first.GetComponent<Rigidbody>(), second.GetComponent<SpringJoint>().connectedBody);
+        Assert.Equal(2, Host.All<Renderer>().Count);
+    }
+
+    [Fact]
+    public void AnUntaggedBodyIsNotPickedUpAndALinkGoesWithItsJointsBody()
+    {
+        ConnectingBody first = Pickup("Pickup 1"), second = Pickup("Pickup 2");
+        first.gameObject.tag = "Untagged";
+        RollUntil(() => second.GetComponent<SpringJoint>().connectedBody != null);
+
+        Assert.Null(first.GetComponent<SpringJoint>().connectedBody);
+        Assert.True(first.GetComponent<Collider>().isTrigger);
+        Assert.Same(cube.GetComponent<Rigidbody>(), second.GetComponent<SpringJoint>().connectedBody);
+
+        Renderer link = Host.All<Renderer>().Single();
+        second.GetComponent<SpringJoint>().connectedBody = null;
+        Host.Frame();
+        Assert.True(link == null);
+    }
+
+    [Fact]
+    public void ThePairIsJoinedOnWakingAndAnotherByAttachNewFigure()
+    {
+        GameObject another = new GameObject("Another");
+        another.AddComponent<Rigidbody>().isKinematic = true;
+        Rigidbody holder = Host.All<Rigidbody>().Single(b => b.name == "Holder");
+        Host.All<AutomaticJointConnector>()[0].AttachNewFigure(another, holder.gameObject);
+        Host.Frame(5);
+
+        foreach (string name in new[] { "Figure", "Another" })
+        {
+            ConfigurableJoint joint = Host.All<ConfigurableJoint>().Single(j => j.name == name);
+            Assert.Same(holder, joint.connectedBody);
+            Assert.Equal(2, joint.linearLimit.limit);
+            Assert.Equal(ConfigurableJointMotion.Limited, joint.zMotion);
+            Assert.Equal(1000, joint.zDrive.positionSpring);
+            Assert.False(joint.GetComponent<Rigidbody>().isKinematic);
+        }
+    }
+
+    [Fact]
+    public void TheTailHoldsAtDistanceUntilPulledPastItsBreakForce()
+    {
+        PhysicalTail tail = Host.All<PhysicalTail>()[0];
+        ConfigurableJoint joint = tail.GetComponent<ConfigurableJoint>();
+        RollUntil(() => cube.transform.position.z > 2);
+        Assert.True(joint != null);
+        Near(new Vector3(0, 0, -1.5f), joint.connectedAnchor);
+
+        RollUntil(() => joint == null);
+        Assert.True(joint == null);
+        Assert.InRange(Vector3.Distance(tail.transform.position, cube.transform.position), 9.4f, 9.7f);
+    }
+
+    [Fact]
+    public void DetachingTwiceDropsTheTailOnce()
+    {
+        PhysicalTail tail = Host.All<PhysicalTail>()[0];
+        tail.Detach();
+        tail.Detach();
+        Host.Frame();
+
+        Assert.Null(tail.GetComponent<ConfigurableJoint>());
+        Assert.True(tail.GetComponent<Rigidbody>().useGravity);
+    }
 }
