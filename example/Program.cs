@@ -60,6 +60,9 @@ public static class Program
         }
         Console.WriteLine(cultist.Name + " lives in " + Global.City.Districts.Find(d => d.Population.Contains(cultist)).Name + "; " + targetDistrict.Name + " info revealed: " + targetDistrict.Infos[0].IsRevealed + ", rumor revealed: " + targetDistrict.Rumors[0].IsRevealed);
         Console.WriteLine(target.Name + ": cultist " + target.IsCultist + ", stats revealed " + target.RevealedStats + ", alive " + Global.City.GetPopulation().Contains(target));
+        Global.TurnManager.StartNewTurn();
+        Host.Frame();
+        Console.WriteLine("Next turn's panels: " + string.Join(", ", Host.All<CharacterActionUIReference>().Select(p => p.CharacterName.text)));
 
         // The cube scene: forward through both pickups until the tail breaks, a right-drag that
         // turns the main camera, then a jump.
@@ -249,7 +252,7 @@ public static class Program
         tail.AddComponent<Collider>();
         PhysicalTail physicalTail = tail.AddComponent<PhysicalTail>();
         physicalTail.target = cube.transform;
-        physicalTail.breakForce = 2400;
+        physicalTail.breakForce = 8000;
 
         GameObject figure = new GameObject("Figure");
         figure.transform.position = new Vector3(-5, 0.5f, 0);

@@ -33,6 +33,7 @@ public class AutomaticJointConnector : MonoBehaviour
         joint.connectedBody = playerRb;
 
         // Both anchors sit at the body centres, so the limit measures centre-to-centre distance.
+        joint.autoConfigureConnectedAnchor = false;
         joint.anchor = Vector3.zero;
         joint.connectedAnchor = Vector3.zero;
         SoftJointLimit linearLimit = new SoftJointLimit

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Jumps the cube when Space is held and CubeMovementBasic reports it grounded.
+/// Jumps the cube when Space is pressed and CubeMovementBasic reports it grounded.
 /// </summary>
 public class Jumper : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class Jumper : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.Space) && cmb.isGrounded)
+        if (Input.GetKeyDown(KeyCode.Space) && cmb.isGrounded)
         {
             // An impulse changes velocity by jumpSpeed divided by the body's mass.
             rb.AddForce(Vector3.up * jumpSpeed, ForceMode.Impulse);

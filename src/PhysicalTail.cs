@@ -42,6 +42,7 @@ public class PhysicalTail : MonoBehaviour
 
         // Настраиваем сустав
         joint.connectedBody = targetRB;
+        joint.autoConfigureConnectedAnchor = false;
 
         // ВАЖНО: Устанавливаем якоря правильно
         // Якорь в координатах объекта с частью (относительно его центра)
@@ -103,8 +104,8 @@ public class PhysicalTail : MonoBehaviour
         // Настройка силы удержания на правильном расстоянии
         JointDrive drive = new JointDrive
         {
-            positionSpring = 300f,           // Сила притяжения к заданной точке
-            positionDamper = 50f,            // Демпфирование для плавности
+            positionSpring = this.positionSpring, // Сила притяжения к заданной точке
+            positionDamper = this.positionDamper, // Демпфирование для плавности
             maximumForce = Mathf.Infinity    // Сила может быть любой
         };
 

@@ -165,8 +165,8 @@ public class Task
         else
         {
             appliedCharacter.Stats.Change(false, FailureResult.StatChange);
-            Global.Power -= SuccessResult.StatChange.Power;
-            Global.Suspicion += SuccessResult.StatChange.Suspicion;
+            Global.Power -= FailureResult.StatChange.Power;
+            Global.Suspicion += FailureResult.StatChange.Suspicion;
         }
     }
 }

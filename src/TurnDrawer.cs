@@ -17,10 +17,11 @@ public class TurnDrawer : MonoBehaviour
 
     /// <summary>
     /// Creates one panel per cultist, each shifted by one more actionRectSize; the third panel (i =
-    /// 2) sits 2 * actionRectSize from the anchor. Panels from earlier calls are not removed here.
+    /// 2) sits 2 * actionRectSize from the anchor. Panels from earlier calls are destroyed first.
     /// </summary>
     public void RedrawPopulation(List<Character> cultists)
     {
+        foreach(Transform oldRect in actionRectTransform){Destroy(oldRect.gameObject);}
         for(int i = 0; i < cultists.Count; i++)
         {
             GameObject actionRect = Instantiate(characterActionRectPrefab, actionRectTransform.position - i * actionRectSize, Quaternion.identity);

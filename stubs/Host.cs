@@ -41,6 +41,7 @@ namespace UnityEngine
             destroying.Clear();
             Input.axes.Clear();
             Input.keys.Clear();
+            Input.lastFrame.Clear();
             Input.mouseButtons.Clear();
             Input.mousePosition = Vector3.zero;
             Gizmos.drawn.Clear();
@@ -103,6 +104,7 @@ namespace UnityEngine
                     Remove(o);
                 }
                 destroying.Clear();
+                Input.lastFrame = new HashSet<KeyCode>(Input.keys);
             }
         }
 

@@ -21,12 +21,14 @@ namespace UnityEngine
     {
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> lastFrame = new HashSet<KeyCode>();
         public static HashSet<int> mouseButtons = new HashSet<int>();
         public static Vector3 mousePosition;
 
         public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
         public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastFrame.Contains(key);
         public static bool GetMouseButton(int button) => mouseButtons.Contains(button);
     }
 

@@ -84,7 +84,7 @@ namespace UnityEngine
         public Rigidbody connectedBody;
         public Vector3 anchor, connectedAnchor;
         public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
-        public bool enablePreprocessing = true;
+        public bool enablePreprocessing = true, autoConfigureConnectedAnchor = true;
     }
 
     public class SpringJoint : Joint {}

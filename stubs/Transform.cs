@@ -1,10 +1,11 @@
 // Stand-in for the Unity engine: a transform holds a pose relative to its parent (scale stays its own).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal Transform parent;
         internal List<Transform> children = new List<Transform>();
@@ -25,6 +26,8 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles => rotation.eulerAngles;
+
+        public IEnumerator GetEnumerator() => children.GetEnumerator();
 
         public void SetParent(Transform newParent)
         {

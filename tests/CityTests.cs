@@ -23,5 +23,9 @@ public class CityTests
         Assert.Equal(Global.City.GetCultists().Select(c => c.Name), panels.Select(p => p.CharacterName.text));
         Assert.Equal(Global.City.GetCultists().Select(c => c.CharacterColor), panels.Select(p => p.CharacterIcon.color));
         Assert.Equal(3, panels.Select(p => p.CharacterName).Distinct().Count());
+
+        Global.TurnManager.StartNewTurn();
+        Host.Frame();
+        Assert.Equal(3, Host.All<CharacterActionUIReference>().Count);
     }
 }

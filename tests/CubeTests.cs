@@ -45,14 +45,15 @@ public class CubeTests
     }
 
     [Fact]
-    public void SpaceOnTheGroundJumpsWithJumpSpeed()
+    public void HeldSpaceOnTheGroundJumpsOnceWithJumpSpeed()
     {
+        Host.Set(cube.GetComponent<Jumper>(), "jumpSpeed", 2f);
         Input.keys.Add(KeyCode.Space);
-        Host.Frame();
+        Host.Frame(2);
         Input.keys.Clear();
         Host.Frame();
 
-        Assert.Equal(0.5f + 5 * Host.step, cube.transform.position.y, 4);
+        Assert.Equal(0.5f + 2 * 2 * Host.step, cube.transform.position.y, 4);
     }
 
     [Fact]
