@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-        public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastFrame.Contains(key);
         public static bool GetMouseButton(int button) => mouseButtons.Contains(button);
     }
