@@ -20,7 +20,7 @@ public class ConnectingBody : MonoBehaviour
     public Transform BodyTransform()
     {
         // Returns bodyTransform when it is assigned, otherwise this object's transform.
-        return bodyTransform || bodyTransform != null ? bodyTransform : gameObject.transform;
+        return bodyTransform != null ? bodyTransform : gameObject.transform;
     }
 
     IEnumerator SetLastPos()

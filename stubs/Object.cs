@@ -19,7 +19,6 @@ namespace UnityEngine
             return(aNull || bNull ? aNull && bNull : ReferenceEquals(a, b));
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Host.Clone(original, position, rotation);
         public static void Destroy(Object o) => Host.destroying.Add(o);
