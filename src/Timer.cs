@@ -18,7 +18,7 @@ public class Timer : MonoBehaviour
     {
         // Integer minutes and seconds: 125 displays as "02:05", and before StartTimer it shows
         // "00:00".
-        label.text = (string.Format("{0:d2}", Mathf.FloorToInt(currentTimer / 60)) + ":" + string.Format("{0:d2}", currentTimer % 60));
+        label.text = (string.Format("{0:d2}", currentTimer / 60) + ":" + string.Format("{0:d2}", currentTimer % 60));
     }
     public void StartTimer()
     {

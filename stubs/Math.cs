@@ -130,7 +130,6 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity, Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 
-        public static int FloorToInt(float f) => (int)MathF.Floor(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Asin(float f) => MathF.Asin(f);
         public static float Cos(float f) => MathF.Cos(f);
